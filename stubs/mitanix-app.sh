@@ -5,6 +5,7 @@
 # given number of seconds. Usage: stubs/mitanix-app.sh SECONDS
 set -e
 dir=$(mktemp -d)
+trap 'rm -rf "$dir"' EXIT
 cp /bin/sleep "$dir/mitanix"
 lock="${XDG_DATA_HOME:-$HOME/.local/share}/Mitanix/.lock"
 mkdir -p "$(dirname "$lock")"
