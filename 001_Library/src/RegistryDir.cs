@@ -74,24 +74,29 @@ namespace Library
             // Builds the entry first, then reopens the same device key to add the icon, since
             // CreateSubKey opens an existing key instead of failing.
             CreateCtxSubKey(device, command);
-            var deviceKey = GetCtxShell().CreateSubKey(device);
-            deviceKey.SetValue("icon", iconLocation);
+            using (var shell = GetCtxShell())
+            using (var deviceKey = shell.CreateSubKey(device))
+                deviceKey.SetValue("icon", iconLocation);
         }
 
         public static void CreateCtxSubKey(string device, string command)
         {
-            var deviceKey = GetCtxShell().CreateSubKey(device);
-            // A null name writes the key's default value, used here as the menu text.
-            deviceKey.SetValue(null, device);
-            var commandKey = deviceKey.CreateSubKey("command");
-            // The command subkey's default value is the command line run when the item is chosen.
-            commandKey.SetValue(null, command);
+            using (var shell = GetCtxShell())
+            using (var deviceKey = shell.CreateSubKey(device))
+            {
+                // A null name writes the key's default value, used here as the menu text.
+                deviceKey.SetValue(null, device);
+                // The command subkey's default value is the command line run when the item is chosen.
+                using (var commandKey = deviceKey.CreateSubKey("command"))
+                    commandKey.SetValue(null, command);
+            }
         }
 
         public static RegistryKey GetCtxShell()
         {
             // Creates the shell subkey on first use, so device items need no prior setup.
-            return GetCtxMenu().CreateSubKey("shell");
+            using (var menu = GetCtxMenu())
+                return menu.CreateSubKey("shell");
         }
 
         public static void DeleteCtxShell()
@@ -112,29 +117,34 @@ namespace Library
 
         public static void Set(string key, string value)
         {
-            Get().SetValue(key, value);
+            using (var appKey = Get())
+                appKey.SetValue(key, value);
         }
 
         public static string Get(string key)
         {
-            var value = Get().GetValue(key);
-            // Non-string values are converted with ToString; a missing name yields null.
-            return value?.ToString();
+            using (var appKey = Get())
+            {
+                var value = appKey.GetValue(key);
+                // Non-string values are converted with ToString; a missing name yields null.
+                return value?.ToString();
+            }
         }
 
         public static RegistryKey Get()
         {
             // Creates the app key if missing, which needs write access to Software.
-            return Registry.CurrentUser.OpenSubKey("Software", true)
-                .CreateSubKey("Mitanix");
+            using (var software = Registry.CurrentUser.OpenSubKey("Software", true))
+                return software.CreateSubKey("Mitanix");
         }
 
         public static void Delete(string key)
         {
             try
             {
-                Registry.CurrentUser.OpenSubKey("Software", true)
-                    .CreateSubKey("Mitanix").DeleteValue(key);
+                using (var software = Registry.CurrentUser.OpenSubKey("Software", true))
+                using (var appKey = software.CreateSubKey("Mitanix"))
+                    appKey.DeleteValue(key);
             }
             catch (Exception)
             {
