@@ -142,8 +142,7 @@ namespace Library
         {
             try
             {
-                using (var software = Registry.CurrentUser.OpenSubKey("Software", true))
-                using (var appKey = software.CreateSubKey("Mitanix"))
+                using (var appKey = Get())
                     appKey.DeleteValue(key);
             }
             catch (Exception)
